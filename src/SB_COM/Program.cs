@@ -1,0 +1,21 @@
+using CydeTia;
+using System;
+using System.Windows.Forms;
+
+namespace CydeTia
+{
+    static class Program
+    {
+        /// <summary>
+        /// Der Haupteinstiegspunkt für die Anwendung.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            Application.Run(new frmMain());
+        }
+    }
+}
