@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.IO.Ports;
 using System.IO;
 using System.Globalization;
-using Toggle_Control;
 using System.Windows.Forms.VisualStyles;
 using Global;
 
