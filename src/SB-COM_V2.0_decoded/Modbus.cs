@@ -359,23 +359,22 @@ namespace CydeTia
 						Log("MB> Error: request to address " + adr.ToString("d") + " not sent");
 						return null;
 					}
-					reply = (adr == 0) ? null : _network.ReadNT(replyLength);
 				}
 				else
 				{
 					_serialPort.DiscardInBuffer();
 					_serialPort.Write(request, 0, request.Length);
-					reply = (adr == 0) ? null : ReadSerial(replyLength);
 				}
+				if (adr == 0)
+				{
+					return new byte[0];
+				}
+				reply = (_network != null) ? _network.ReadNT(replyLength) : ReadSerial(replyLength);
 			}
 			catch (Exception e)
 			{
 				Log("MB> Error at address " + adr.ToString("d") + ": " + e.Message);
 				return null;
-			}
-			if (adr == 0)
-			{
-				return new byte[0];
 			}
 			if (reply == null)
 			{
