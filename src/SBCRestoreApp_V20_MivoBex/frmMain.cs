@@ -2437,7 +2437,7 @@ namespace CydeTia
             // 
             this.nudSerialNumber.Enabled = false;
             this.nudSerialNumber.Location = new Point(211, 291);
-            this.nudSerialNumber.Maximum = new decimal(new int[] { 32000, 0, 0, 0 });
+            this.nudSerialNumber.Maximum = new decimal(new int[] { 2147483647, 0, 0, 0 });
             this.nudSerialNumber.Name = "nudSerialNumber";
             this.nudSerialNumber.Size = new Size(82, 22);
             this.nudSerialNumber.TabIndex = 25;
@@ -2448,7 +2448,7 @@ namespace CydeTia
             // 
             this.nudFaNumber.Enabled = false;
             this.nudFaNumber.Location = new Point(211, 263);
-            this.nudFaNumber.Maximum = new decimal(new int[] { 32000, 0, 0, 0 });
+            this.nudFaNumber.Maximum = new decimal(new int[] { 2147483647, 0, 0, 0 });
             this.nudFaNumber.Name = "nudFaNumber";
             this.nudFaNumber.Size = new Size(82, 22);
             this.nudFaNumber.TabIndex = 24;

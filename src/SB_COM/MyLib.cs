@@ -123,8 +123,8 @@ public static class Settings
             Settings.RegisterDeviceID = System.Convert.ToInt16(ini.ReadValue("General", "RegisterDeviceId"));
             Settings.TimeoutCOMPort = System.Convert.ToInt16(ini.ReadValue("General", "TimeoutCOMPort"));
             Settings.TimeoutCalibrationStatus = System.Convert.ToInt16(ini.ReadValue("General", "TimeoutCalibrationStatus"));
-            Settings.FaNumber = System.Convert.ToInt16(ini.ReadValue("General", "FaNumber"));
-            Settings.SerialNumber = System.Convert.ToInt16(ini.ReadValue("General", "SerialNumber"));
+            Settings.FaNumber = System.Convert.ToInt32(ini.ReadValue("General", "FaNumber"));
+            Settings.SerialNumber = System.Convert.ToInt32(ini.ReadValue("General", "SerialNumber"));
             Settings.DelayTimeB = System.Convert.ToInt16(ini.ReadValue("General", "DelayTimeB"));
             Settings.FileNameProg = ini.ReadValue("General", "FileNameProg");
             Settings.UpgradeControl = ini.ReadValue("General", "FWUpgrade");

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using CydeTia;
 using Xunit;
@@ -25,6 +26,34 @@ namespace SB_COM.Tests
             {
                 File.WriteAllText(path, shipped.Replace("Voltage=2231", ""));
                 Assert.False(Settings.ParseIniFile());
+            }
+            finally
+            {
+                File.WriteAllText(path, shipped);
+            }
+        }
+
+        [Fact]
+        public void OrderAndSerialNumbersAbove32767AreLoadedAndShown()
+        {
+            string path = Path.Combine(Application.StartupPath, "Settings.ini");
+            string shipped = File.ReadAllText(path);
+            try
+            {
+                File.WriteAllText(path, shipped.Replace("FaNumber=0", "FaNumber=40000").Replace("SerialNumber=0", "SerialNumber=40001"));
+                Assert.True(Settings.ParseIniFile());
+                Assert.Equal(40001, Settings.SerialNumber);
+                using (Bench bench = new Bench())
+                {
+                    bench.Set("nudAddressRenteNia", 2);
+                    bench.Run("Production Test (CB)", () =>
+                    {
+                        Prodtest prodtest = Application.OpenForms.OfType<Prodtest>().Single();
+                        Bench.WaitFor(() => prodtest.txtValueI.Text == "35.3A");
+                        Assert.Equal("Prodtest V01, SNR: 40000  40001", prodtest.Text);
+                        prodtest.Close();
+                    });
+                }
             }
             finally
             {
