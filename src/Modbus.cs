@@ -15,7 +15,7 @@ namespace CydeTia
 
 		private const int DEVICEID_RENTENIA = 0xBF11;
 
-		public int decviceID;
+		public int deviceID;
 
 		public string _deviceName = "";
 
@@ -111,8 +111,8 @@ namespace CydeTia
 			{
 				return false;
 			}
-			decviceID = id[0];
-			switch (decviceID)
+			deviceID = id[0];
+			switch (deviceID)
 			{
 			case DEVICEID_RENTENIA:
 				_deviceName = "RenteNia";
@@ -148,7 +148,7 @@ namespace CydeTia
 
 		public bool ReadDateVersion(byte adr)
 		{
-			bool renteNia = decviceID == DEVICEID_RENTENIA;
+			bool renteNia = deviceID == DEVICEID_RENTENIA;
 			ushort[] date = ReadRegisters(adr, renteNia ? Settings.RegisterAppDate : ByModel(Settings.FirmwareDate108, Settings.FirmwareDate116, Settings.FirmwareDate124), 2);
 			if (date == null)
 			{
@@ -308,11 +308,11 @@ namespace CydeTia
 		// the register of the connected model: StringBloxx 116, StringBloxx 124, else the 108 register
 		private int ByModel(int register108, int register116, int register124)
 		{
-			if (decviceID == 0x07D6)
+			if (deviceID == 0x07D6)
 			{
 				return register116;
 			}
-			if (decviceID == 0x07D8)
+			if (deviceID == 0x07D8)
 			{
 				return register124;
 			}

@@ -454,7 +454,7 @@ namespace CydeTia
                         WriteLog("Relais " + (i + 1).ToString() + " geöffnet!");
                     }
                 }
-                if (!_modbus.OutputsOffD101((int)0x01))
+                if (!_modbus.OutputsOffD101(0x01))
                 {
                     WriteLog("Fehler beim Öffnen von Relais 2 an D101!");
                     return false;
@@ -463,7 +463,7 @@ namespace CydeTia
                 {
                     WriteLog("Relais 2 an D101 geöffnet!");
                 }
-                if (!_modbus.OutputsOffD101((int)0x00))
+                if (!_modbus.OutputsOffD101(0x00))
                 {
                     WriteLog("Fehler beim Öffnen von Relais 1 an D101!");
                     return false;
@@ -472,7 +472,7 @@ namespace CydeTia
                 {
                     WriteLog("Relais 1 an D101 geöffnet!");
                 }
-                if (!_modbus.OutputsOffD101((int)0x02))
+                if (!_modbus.OutputsOffD101(0x02))
                 {
                     WriteLog("Fehler beim Öffnen von Relais 3 an D101!");
                     return false;
@@ -547,7 +547,7 @@ namespace CydeTia
 
                     ulongByte = BitConverter.GetBytes(_modbus.digitalIn);
 
-                    if (_modbus.decviceID == 0xBF11)
+                    if (_modbus.deviceID == 0xBF11)
                     {
                         txtParam5.Text = "ADC Raw Val: " +
                             Settings.TemperatureRaw.ToString("X4") + "H";
@@ -703,14 +703,14 @@ namespace CydeTia
                             _Measure.txtValueP.Text = _modbus.ParamPower.ToString("F1") + "kW";
                         }
 
-                        _Measure.txtCurr1.Text = _modbus.GetValueCurrentChannel((int)0x00).ToString("F1") + "A";
-                        _Measure.txtCurr2.Text = _modbus.GetValueCurrentChannel((int)0x01).ToString("F1") + "A";
-                        _Measure.txtCurr3.Text = _modbus.GetValueCurrentChannel((int)0x02).ToString("F1") + "A";
-                        _Measure.txtCurr4.Text = _modbus.GetValueCurrentChannel((int)0x03).ToString("F1") + "A";
-                        _Measure.txtCurr5.Text = _modbus.GetValueCurrentChannel((int)0x04).ToString("F1") + "A";
-                        _Measure.txtCurr6.Text = _modbus.GetValueCurrentChannel((int)0x05).ToString("F1") + "A";
-                        _Measure.txtCurr7.Text = _modbus.GetValueCurrentChannel((int)0x06).ToString("F1") + "A";
-                        _Measure.txtCurr8.Text = _modbus.GetValueCurrentChannel((int)0x07).ToString("F1") + "A";
+                        _Measure.txtCurr1.Text = _modbus.GetValueCurrentChannel(0x00).ToString("F1") + "A";
+                        _Measure.txtCurr2.Text = _modbus.GetValueCurrentChannel(0x01).ToString("F1") + "A";
+                        _Measure.txtCurr3.Text = _modbus.GetValueCurrentChannel(0x02).ToString("F1") + "A";
+                        _Measure.txtCurr4.Text = _modbus.GetValueCurrentChannel(0x03).ToString("F1") + "A";
+                        _Measure.txtCurr5.Text = _modbus.GetValueCurrentChannel(0x04).ToString("F1") + "A";
+                        _Measure.txtCurr6.Text = _modbus.GetValueCurrentChannel(0x05).ToString("F1") + "A";
+                        _Measure.txtCurr7.Text = _modbus.GetValueCurrentChannel(0x06).ToString("F1") + "A";
+                        _Measure.txtCurr8.Text = _modbus.GetValueCurrentChannel(0x07).ToString("F1") + "A";
                     }
                 }
                 catch { }
@@ -760,14 +760,14 @@ namespace CydeTia
                             _Measure.txtBValueP.Text = _modbus.ParamPower.ToString("F1") + "kW";
                         }
 
-                        _Measure.txtCurrB1.Text = _modbus.GetValueCurrentChannel((int)0x00).ToString("F1") + "A";
-                        _Measure.txtCurrB2.Text = _modbus.GetValueCurrentChannel((int)0x01).ToString("F1") + "A";
-                        _Measure.txtCurrB3.Text = _modbus.GetValueCurrentChannel((int)0x02).ToString("F1") + "A";
-                        _Measure.txtCurrB4.Text = _modbus.GetValueCurrentChannel((int)0x03).ToString("F1") + "A";
-                        _Measure.txtCurrB5.Text = _modbus.GetValueCurrentChannel((int)0x04).ToString("F1") + "A";
-                        _Measure.txtCurrB6.Text = _modbus.GetValueCurrentChannel((int)0x05).ToString("F1") + "A";
-                        _Measure.txtCurrB7.Text = _modbus.GetValueCurrentChannel((int)0x06).ToString("F1") + "A";
-                        _Measure.txtCurrB8.Text = _modbus.GetValueCurrentChannel((int)0x07).ToString("F1") + "A";
+                        _Measure.txtCurrB1.Text = _modbus.GetValueCurrentChannel(0x00).ToString("F1") + "A";
+                        _Measure.txtCurrB2.Text = _modbus.GetValueCurrentChannel(0x01).ToString("F1") + "A";
+                        _Measure.txtCurrB3.Text = _modbus.GetValueCurrentChannel(0x02).ToString("F1") + "A";
+                        _Measure.txtCurrB4.Text = _modbus.GetValueCurrentChannel(0x03).ToString("F1") + "A";
+                        _Measure.txtCurrB5.Text = _modbus.GetValueCurrentChannel(0x04).ToString("F1") + "A";
+                        _Measure.txtCurrB6.Text = _modbus.GetValueCurrentChannel(0x05).ToString("F1") + "A";
+                        _Measure.txtCurrB7.Text = _modbus.GetValueCurrentChannel(0x06).ToString("F1") + "A";
+                        _Measure.txtCurrB8.Text = _modbus.GetValueCurrentChannel(0x07).ToString("F1") + "A";
                     }
                 }
                 catch { }
@@ -817,14 +817,14 @@ namespace CydeTia
                             _Measure.txtCValueP.Text = _modbus.ParamPower.ToString("F1") + "kW";
                         }
 
-                        _Measure.txtCurrC1.Text = _modbus.GetValueCurrentChannel((int)0x00).ToString("F1") + "A";
-                        _Measure.txtCurrC2.Text = _modbus.GetValueCurrentChannel((int)0x01).ToString("F1") + "A";
-                        _Measure.txtCurrC3.Text = _modbus.GetValueCurrentChannel((int)0x02).ToString("F1") + "A";
-                        _Measure.txtCurrC4.Text = _modbus.GetValueCurrentChannel((int)0x03).ToString("F1") + "A";
-                        _Measure.txtCurrC5.Text = _modbus.GetValueCurrentChannel((int)0x04).ToString("F1") + "A";
-                        _Measure.txtCurrC6.Text = _modbus.GetValueCurrentChannel((int)0x05).ToString("F1") + "A";
-                        _Measure.txtCurrC7.Text = _modbus.GetValueCurrentChannel((int)0x06).ToString("F1") + "A";
-                        _Measure.txtCurrC8.Text = _modbus.GetValueCurrentChannel((int)0x07).ToString("F1") + "A";
+                        _Measure.txtCurrC1.Text = _modbus.GetValueCurrentChannel(0x00).ToString("F1") + "A";
+                        _Measure.txtCurrC2.Text = _modbus.GetValueCurrentChannel(0x01).ToString("F1") + "A";
+                        _Measure.txtCurrC3.Text = _modbus.GetValueCurrentChannel(0x02).ToString("F1") + "A";
+                        _Measure.txtCurrC4.Text = _modbus.GetValueCurrentChannel(0x03).ToString("F1") + "A";
+                        _Measure.txtCurrC5.Text = _modbus.GetValueCurrentChannel(0x04).ToString("F1") + "A";
+                        _Measure.txtCurrC6.Text = _modbus.GetValueCurrentChannel(0x05).ToString("F1") + "A";
+                        _Measure.txtCurrC7.Text = _modbus.GetValueCurrentChannel(0x06).ToString("F1") + "A";
+                        _Measure.txtCurrC8.Text = _modbus.GetValueCurrentChannel(0x07).ToString("F1") + "A";
                     }
                 }
                 catch { }
@@ -874,14 +874,14 @@ namespace CydeTia
                             _Measure.txtDValueP.Text = _modbus.ParamPower.ToString("F1") + "kW";
                         }
 
-                        _Measure.txtCurrD1.Text = _modbus.GetValueCurrentChannel((int)0x00).ToString("F1") + "A";
-                        _Measure.txtCurrD2.Text = _modbus.GetValueCurrentChannel((int)0x01).ToString("F1") + "A";
-                        _Measure.txtCurrD3.Text = _modbus.GetValueCurrentChannel((int)0x02).ToString("F1") + "A";
-                        _Measure.txtCurrD4.Text = _modbus.GetValueCurrentChannel((int)0x03).ToString("F1") + "A";
-                        _Measure.txtCurrD5.Text = _modbus.GetValueCurrentChannel((int)0x04).ToString("F1") + "A";
-                        _Measure.txtCurrD6.Text = _modbus.GetValueCurrentChannel((int)0x05).ToString("F1") + "A";
-                        _Measure.txtCurrD7.Text = _modbus.GetValueCurrentChannel((int)0x06).ToString("F1") + "A";
-                        _Measure.txtCurrD8.Text = _modbus.GetValueCurrentChannel((int)0x07).ToString("F1") + "A";
+                        _Measure.txtCurrD1.Text = _modbus.GetValueCurrentChannel(0x00).ToString("F1") + "A";
+                        _Measure.txtCurrD2.Text = _modbus.GetValueCurrentChannel(0x01).ToString("F1") + "A";
+                        _Measure.txtCurrD3.Text = _modbus.GetValueCurrentChannel(0x02).ToString("F1") + "A";
+                        _Measure.txtCurrD4.Text = _modbus.GetValueCurrentChannel(0x03).ToString("F1") + "A";
+                        _Measure.txtCurrD5.Text = _modbus.GetValueCurrentChannel(0x04).ToString("F1") + "A";
+                        _Measure.txtCurrD6.Text = _modbus.GetValueCurrentChannel(0x05).ToString("F1") + "A";
+                        _Measure.txtCurrD7.Text = _modbus.GetValueCurrentChannel(0x06).ToString("F1") + "A";
+                        _Measure.txtCurrD8.Text = _modbus.GetValueCurrentChannel(0x07).ToString("F1") + "A";
                     }
                 }
                 catch { }
@@ -904,14 +904,14 @@ namespace CydeTia
                     }
                     else
                     {
-                        _Measure.txtCurr9.Text = _modbus.GetValueCurrentChannel((int)0x08).ToString("F1") + "A";
-                        _Measure.txtCurr10.Text = _modbus.GetValueCurrentChannel((int)0x09).ToString("F1") + "A";
-                        _Measure.txtCurr11.Text = _modbus.GetValueCurrentChannel((int)0x0a).ToString("F1") + "A";
-                        _Measure.txtCurr12.Text = _modbus.GetValueCurrentChannel((int)0x0b).ToString("F1") + "A";
-                        _Measure.txtCurr13.Text = _modbus.GetValueCurrentChannel((int)0x0c).ToString("F1") + "A";
-                        _Measure.txtCurr14.Text = _modbus.GetValueCurrentChannel((int)0x0d).ToString("F1") + "A";
-                        _Measure.txtCurr15.Text = _modbus.GetValueCurrentChannel((int)0x0e).ToString("F1") + "A";
-                        _Measure.txtCurr16.Text = _modbus.GetValueCurrentChannel((int)0x0f).ToString("F1") + "A";
+                        _Measure.txtCurr9.Text = _modbus.GetValueCurrentChannel(0x08).ToString("F1") + "A";
+                        _Measure.txtCurr10.Text = _modbus.GetValueCurrentChannel(0x09).ToString("F1") + "A";
+                        _Measure.txtCurr11.Text = _modbus.GetValueCurrentChannel(0x0a).ToString("F1") + "A";
+                        _Measure.txtCurr12.Text = _modbus.GetValueCurrentChannel(0x0b).ToString("F1") + "A";
+                        _Measure.txtCurr13.Text = _modbus.GetValueCurrentChannel(0x0c).ToString("F1") + "A";
+                        _Measure.txtCurr14.Text = _modbus.GetValueCurrentChannel(0x0d).ToString("F1") + "A";
+                        _Measure.txtCurr15.Text = _modbus.GetValueCurrentChannel(0x0e).ToString("F1") + "A";
+                        _Measure.txtCurr16.Text = _modbus.GetValueCurrentChannel(0x0f).ToString("F1") + "A";
                     }
                 }
                 catch { }
@@ -934,14 +934,14 @@ namespace CydeTia
                     }
                     else
                     {
-                        _Measure.txtCurrB9.Text = _modbus.GetValueCurrentChannel((int)0x08).ToString("F1") + "A";
-                        _Measure.txtCurrB10.Text = _modbus.GetValueCurrentChannel((int)0x09).ToString("F1") + "A";
-                        _Measure.txtCurrB11.Text = _modbus.GetValueCurrentChannel((int)0x0a).ToString("F1") + "A";
-                        _Measure.txtCurrB12.Text = _modbus.GetValueCurrentChannel((int)0x0b).ToString("F1") + "A";
-                        _Measure.txtCurrB13.Text = _modbus.GetValueCurrentChannel((int)0x0c).ToString("F1") + "A";
-                        _Measure.txtCurrB14.Text = _modbus.GetValueCurrentChannel((int)0x0d).ToString("F1") + "A";
-                        _Measure.txtCurrB15.Text = _modbus.GetValueCurrentChannel((int)0x0e).ToString("F1") + "A";
-                        _Measure.txtCurrB16.Text = _modbus.GetValueCurrentChannel((int)0x0f).ToString("F1") + "A";
+                        _Measure.txtCurrB9.Text = _modbus.GetValueCurrentChannel(0x08).ToString("F1") + "A";
+                        _Measure.txtCurrB10.Text = _modbus.GetValueCurrentChannel(0x09).ToString("F1") + "A";
+                        _Measure.txtCurrB11.Text = _modbus.GetValueCurrentChannel(0x0a).ToString("F1") + "A";
+                        _Measure.txtCurrB12.Text = _modbus.GetValueCurrentChannel(0x0b).ToString("F1") + "A";
+                        _Measure.txtCurrB13.Text = _modbus.GetValueCurrentChannel(0x0c).ToString("F1") + "A";
+                        _Measure.txtCurrB14.Text = _modbus.GetValueCurrentChannel(0x0d).ToString("F1") + "A";
+                        _Measure.txtCurrB15.Text = _modbus.GetValueCurrentChannel(0x0e).ToString("F1") + "A";
+                        _Measure.txtCurrB16.Text = _modbus.GetValueCurrentChannel(0x0f).ToString("F1") + "A";
                     }
                 }
                 catch { }
@@ -964,14 +964,14 @@ namespace CydeTia
                     }
                     else
                     {
-                        _Measure.txtCurrC9.Text = _modbus.GetValueCurrentChannel((int)0x08).ToString("F1") + "A";
-                        _Measure.txtCurrC10.Text = _modbus.GetValueCurrentChannel((int)0x09).ToString("F1") + "A";
-                        _Measure.txtCurrC11.Text = _modbus.GetValueCurrentChannel((int)0x0a).ToString("F1") + "A";
-                        _Measure.txtCurrC12.Text = _modbus.GetValueCurrentChannel((int)0x0b).ToString("F1") + "A";
-                        _Measure.txtCurrC13.Text = _modbus.GetValueCurrentChannel((int)0x0c).ToString("F1") + "A";
-                        _Measure.txtCurrC14.Text = _modbus.GetValueCurrentChannel((int)0x0d).ToString("F1") + "A";
-                        _Measure.txtCurrC15.Text = _modbus.GetValueCurrentChannel((int)0x0e).ToString("F1") + "A";
-                        _Measure.txtCurrC16.Text = _modbus.GetValueCurrentChannel((int)0x0f).ToString("F1") + "A";
+                        _Measure.txtCurrC9.Text = _modbus.GetValueCurrentChannel(0x08).ToString("F1") + "A";
+                        _Measure.txtCurrC10.Text = _modbus.GetValueCurrentChannel(0x09).ToString("F1") + "A";
+                        _Measure.txtCurrC11.Text = _modbus.GetValueCurrentChannel(0x0a).ToString("F1") + "A";
+                        _Measure.txtCurrC12.Text = _modbus.GetValueCurrentChannel(0x0b).ToString("F1") + "A";
+                        _Measure.txtCurrC13.Text = _modbus.GetValueCurrentChannel(0x0c).ToString("F1") + "A";
+                        _Measure.txtCurrC14.Text = _modbus.GetValueCurrentChannel(0x0d).ToString("F1") + "A";
+                        _Measure.txtCurrC15.Text = _modbus.GetValueCurrentChannel(0x0e).ToString("F1") + "A";
+                        _Measure.txtCurrC16.Text = _modbus.GetValueCurrentChannel(0x0f).ToString("F1") + "A";
                     }
                 }
                 catch { }
@@ -994,14 +994,14 @@ namespace CydeTia
                     }
                     else
                     {
-                        _Measure.txtCurrD9.Text = _modbus.GetValueCurrentChannel((int)0x08).ToString("F1") + "A";
-                        _Measure.txtCurrD10.Text = _modbus.GetValueCurrentChannel((int)0x09).ToString("F1") + "A";
-                        _Measure.txtCurrD11.Text = _modbus.GetValueCurrentChannel((int)0x0a).ToString("F1") + "A";
-                        _Measure.txtCurrD12.Text = _modbus.GetValueCurrentChannel((int)0x0b).ToString("F1") + "A";
-                        _Measure.txtCurrD13.Text = _modbus.GetValueCurrentChannel((int)0x0c).ToString("F1") + "A";
-                        _Measure.txtCurrD14.Text = _modbus.GetValueCurrentChannel((int)0x0d).ToString("F1") + "A";
-                        _Measure.txtCurrD15.Text = _modbus.GetValueCurrentChannel((int)0x0e).ToString("F1") + "A";
-                        _Measure.txtCurrD16.Text = _modbus.GetValueCurrentChannel((int)0x0f).ToString("F1") + "A";
+                        _Measure.txtCurrD9.Text = _modbus.GetValueCurrentChannel(0x08).ToString("F1") + "A";
+                        _Measure.txtCurrD10.Text = _modbus.GetValueCurrentChannel(0x09).ToString("F1") + "A";
+                        _Measure.txtCurrD11.Text = _modbus.GetValueCurrentChannel(0x0a).ToString("F1") + "A";
+                        _Measure.txtCurrD12.Text = _modbus.GetValueCurrentChannel(0x0b).ToString("F1") + "A";
+                        _Measure.txtCurrD13.Text = _modbus.GetValueCurrentChannel(0x0c).ToString("F1") + "A";
+                        _Measure.txtCurrD14.Text = _modbus.GetValueCurrentChannel(0x0d).ToString("F1") + "A";
+                        _Measure.txtCurrD15.Text = _modbus.GetValueCurrentChannel(0x0e).ToString("F1") + "A";
+                        _Measure.txtCurrD16.Text = _modbus.GetValueCurrentChannel(0x0f).ToString("F1") + "A";
                     }
                 }
                 catch { }
@@ -1024,14 +1024,14 @@ namespace CydeTia
                     }
                     else
                     {
-                        _Measure.txtCurr17.Text = _modbus.GetValueCurrentChannel((int)0x10).ToString("F1") + "A";
-                        _Measure.txtCurr18.Text = _modbus.GetValueCurrentChannel((int)0x11).ToString("F1") + "A";
-                        _Measure.txtCurr19.Text = _modbus.GetValueCurrentChannel((int)0x12).ToString("F1") + "A";
-                        _Measure.txtCurr20.Text = _modbus.GetValueCurrentChannel((int)0x13).ToString("F1") + "A";
-                        _Measure.txtCurr21.Text = _modbus.GetValueCurrentChannel((int)0x14).ToString("F1") + "A";
-                        _Measure.txtCurr22.Text = _modbus.GetValueCurrentChannel((int)0x15).ToString("F1") + "A";
-                        _Measure.txtCurr23.Text = _modbus.GetValueCurrentChannel((int)0x16).ToString("F1") + "A";
-                        _Measure.txtCurr24.Text = _modbus.GetValueCurrentChannel((int)0x17).ToString("F1") + "A";
+                        _Measure.txtCurr17.Text = _modbus.GetValueCurrentChannel(0x10).ToString("F1") + "A";
+                        _Measure.txtCurr18.Text = _modbus.GetValueCurrentChannel(0x11).ToString("F1") + "A";
+                        _Measure.txtCurr19.Text = _modbus.GetValueCurrentChannel(0x12).ToString("F1") + "A";
+                        _Measure.txtCurr20.Text = _modbus.GetValueCurrentChannel(0x13).ToString("F1") + "A";
+                        _Measure.txtCurr21.Text = _modbus.GetValueCurrentChannel(0x14).ToString("F1") + "A";
+                        _Measure.txtCurr22.Text = _modbus.GetValueCurrentChannel(0x15).ToString("F1") + "A";
+                        _Measure.txtCurr23.Text = _modbus.GetValueCurrentChannel(0x16).ToString("F1") + "A";
+                        _Measure.txtCurr24.Text = _modbus.GetValueCurrentChannel(0x17).ToString("F1") + "A";
                     }
                 }
                 catch { }
@@ -1054,14 +1054,14 @@ namespace CydeTia
                     }
                     else
                     {
-                        _Measure.txtCurrB17.Text = _modbus.GetValueCurrentChannel((int)0x10).ToString("F1") + "A";
-                        _Measure.txtCurrB18.Text = _modbus.GetValueCurrentChannel((int)0x11).ToString("F1") + "A";
-                        _Measure.txtCurrB19.Text = _modbus.GetValueCurrentChannel((int)0x12).ToString("F1") + "A";
-                        _Measure.txtCurrB20.Text = _modbus.GetValueCurrentChannel((int)0x13).ToString("F1") + "A";
-                        _Measure.txtCurrB21.Text = _modbus.GetValueCurrentChannel((int)0x14).ToString("F1") + "A";
-                        _Measure.txtCurrB22.Text = _modbus.GetValueCurrentChannel((int)0x15).ToString("F1") + "A";
-                        _Measure.txtCurrB23.Text = _modbus.GetValueCurrentChannel((int)0x16).ToString("F1") + "A";
-                        _Measure.txtCurrB24.Text = _modbus.GetValueCurrentChannel((int)0x17).ToString("F1") + "A";
+                        _Measure.txtCurrB17.Text = _modbus.GetValueCurrentChannel(0x10).ToString("F1") + "A";
+                        _Measure.txtCurrB18.Text = _modbus.GetValueCurrentChannel(0x11).ToString("F1") + "A";
+                        _Measure.txtCurrB19.Text = _modbus.GetValueCurrentChannel(0x12).ToString("F1") + "A";
+                        _Measure.txtCurrB20.Text = _modbus.GetValueCurrentChannel(0x13).ToString("F1") + "A";
+                        _Measure.txtCurrB21.Text = _modbus.GetValueCurrentChannel(0x14).ToString("F1") + "A";
+                        _Measure.txtCurrB22.Text = _modbus.GetValueCurrentChannel(0x15).ToString("F1") + "A";
+                        _Measure.txtCurrB23.Text = _modbus.GetValueCurrentChannel(0x16).ToString("F1") + "A";
+                        _Measure.txtCurrB24.Text = _modbus.GetValueCurrentChannel(0x17).ToString("F1") + "A";
                     }
                 }
                 catch { }
@@ -1084,14 +1084,14 @@ namespace CydeTia
                     }
                     else
                     {
-                        _Measure.txtCurrC17.Text = _modbus.GetValueCurrentChannel((int)0x10).ToString("F1") + "A";
-                        _Measure.txtCurrC18.Text = _modbus.GetValueCurrentChannel((int)0x11).ToString("F1") + "A";
-                        _Measure.txtCurrC19.Text = _modbus.GetValueCurrentChannel((int)0x12).ToString("F1") + "A";
-                        _Measure.txtCurrC20.Text = _modbus.GetValueCurrentChannel((int)0x13).ToString("F1") + "A";
-                        _Measure.txtCurrC21.Text = _modbus.GetValueCurrentChannel((int)0x14).ToString("F1") + "A";
-                        _Measure.txtCurrC22.Text = _modbus.GetValueCurrentChannel((int)0x15).ToString("F1") + "A";
-                        _Measure.txtCurrC23.Text = _modbus.GetValueCurrentChannel((int)0x16).ToString("F1") + "A";
-                        _Measure.txtCurrC24.Text = _modbus.GetValueCurrentChannel((int)0x17).ToString("F1") + "A";
+                        _Measure.txtCurrC17.Text = _modbus.GetValueCurrentChannel(0x10).ToString("F1") + "A";
+                        _Measure.txtCurrC18.Text = _modbus.GetValueCurrentChannel(0x11).ToString("F1") + "A";
+                        _Measure.txtCurrC19.Text = _modbus.GetValueCurrentChannel(0x12).ToString("F1") + "A";
+                        _Measure.txtCurrC20.Text = _modbus.GetValueCurrentChannel(0x13).ToString("F1") + "A";
+                        _Measure.txtCurrC21.Text = _modbus.GetValueCurrentChannel(0x14).ToString("F1") + "A";
+                        _Measure.txtCurrC22.Text = _modbus.GetValueCurrentChannel(0x15).ToString("F1") + "A";
+                        _Measure.txtCurrC23.Text = _modbus.GetValueCurrentChannel(0x16).ToString("F1") + "A";
+                        _Measure.txtCurrC24.Text = _modbus.GetValueCurrentChannel(0x17).ToString("F1") + "A";
                     }
                 }
                 catch { }
@@ -1114,14 +1114,14 @@ namespace CydeTia
                     }
                     else
                     {
-                        _Measure.txtCurrD17.Text = _modbus.GetValueCurrentChannel((int)0x10).ToString("F1") + "A";
-                        _Measure.txtCurrD18.Text = _modbus.GetValueCurrentChannel((int)0x11).ToString("F1") + "A";
-                        _Measure.txtCurrD19.Text = _modbus.GetValueCurrentChannel((int)0x12).ToString("F1") + "A";
-                        _Measure.txtCurrD20.Text = _modbus.GetValueCurrentChannel((int)0x13).ToString("F1") + "A";
-                        _Measure.txtCurrD21.Text = _modbus.GetValueCurrentChannel((int)0x14).ToString("F1") + "A";
-                        _Measure.txtCurrD22.Text = _modbus.GetValueCurrentChannel((int)0x15).ToString("F1") + "A";
-                        _Measure.txtCurrD23.Text = _modbus.GetValueCurrentChannel((int)0x16).ToString("F1") + "A";
-                        _Measure.txtCurrD24.Text = _modbus.GetValueCurrentChannel((int)0x17).ToString("F1") + "A";
+                        _Measure.txtCurrD17.Text = _modbus.GetValueCurrentChannel(0x10).ToString("F1") + "A";
+                        _Measure.txtCurrD18.Text = _modbus.GetValueCurrentChannel(0x11).ToString("F1") + "A";
+                        _Measure.txtCurrD19.Text = _modbus.GetValueCurrentChannel(0x12).ToString("F1") + "A";
+                        _Measure.txtCurrD20.Text = _modbus.GetValueCurrentChannel(0x13).ToString("F1") + "A";
+                        _Measure.txtCurrD21.Text = _modbus.GetValueCurrentChannel(0x14).ToString("F1") + "A";
+                        _Measure.txtCurrD22.Text = _modbus.GetValueCurrentChannel(0x15).ToString("F1") + "A";
+                        _Measure.txtCurrD23.Text = _modbus.GetValueCurrentChannel(0x16).ToString("F1") + "A";
+                        _Measure.txtCurrD24.Text = _modbus.GetValueCurrentChannel(0x17).ToString("F1") + "A";
                     }
                 }
                 catch { }
@@ -1491,23 +1491,23 @@ namespace CydeTia
                     if (Settings.uiScanMode == 1)
                     {
                         String strTemp = "   ";
-                        if (_modbus.decviceID == 0x07D5)
+                        if (_modbus.deviceID == 0x07D5)
                         {
                             strTemp = " (108)";
                         }
-                        else if (_modbus.decviceID == 0x07D6)
+                        else if (_modbus.deviceID == 0x07D6)
                         {
                             strTemp = " (116)";
                         }
-                        else if (_modbus.decviceID == 0x07D7)
+                        else if (_modbus.deviceID == 0x07D7)
                         {
                             strTemp = " (208)";
                         }
-                        else if (_modbus.decviceID == 0x07D8)
+                        else if (_modbus.deviceID == 0x07D8)
                         {
                             strTemp = " (124)";
                         }
-                        else if (_modbus.decviceID == 0x07D9)
+                        else if (_modbus.deviceID == 0x07D9)
                         {
                             strTemp = " (AIO 24)";
                         }
@@ -1637,11 +1637,11 @@ namespace CydeTia
                             if (_modbus.CheckConnectionTarget(ucMonAdr))
                             {
                                 UpdateConStatDevices(1, true);
-                                if ((_modbus.decviceID == 0x07d5) ||
-                                    (_modbus.decviceID == 0x07d6) ||
-                                    (_modbus.decviceID == 0x07d7) ||
-                                    (_modbus.decviceID == 0x07D8) ||
-                                    (_modbus.decviceID == 0x07d9)
+                                if ((_modbus.deviceID == 0x07d5) ||
+                                    (_modbus.deviceID == 0x07d6) ||
+                                    (_modbus.deviceID == 0x07d7) ||
+                                    (_modbus.deviceID == 0x07D8) ||
+                                    (_modbus.deviceID == 0x07d9)
                                     )
                                 {
                                     if (_modbus.GetParametersStringbloxx(ucMonAdr, 2))
@@ -1680,10 +1680,10 @@ namespace CydeTia
                             if (_modbus.CheckConnectionTarget(ucMonAdr))
                             {
                                 UpdateConStatDevices(2, true);
-                                if ((_modbus.decviceID == 0x07d5) ||
-                                    (_modbus.decviceID == 0x07d6) ||
-                                    (_modbus.decviceID == 0x07d7) ||
-                                    (_modbus.decviceID == 0x07D8))
+                                if ((_modbus.deviceID == 0x07d5) ||
+                                    (_modbus.deviceID == 0x07d6) ||
+                                    (_modbus.deviceID == 0x07d7) ||
+                                    (_modbus.deviceID == 0x07D8))
                                 {
                                     if (_modbus.GetParametersStringbloxx(ucMonAdr, 2))
                                     {
@@ -1721,10 +1721,10 @@ namespace CydeTia
                             if (_modbus.CheckConnectionTarget(ucMonAdr))
                             {
                                 UpdateConStatDevices(3, true);
-                                if ((_modbus.decviceID == 0x07d5) ||
-                                    (_modbus.decviceID == 0x07d6) ||
-                                    (_modbus.decviceID == 0x07d7) ||
-                                    (_modbus.decviceID == 0x07D8))
+                                if ((_modbus.deviceID == 0x07d5) ||
+                                    (_modbus.deviceID == 0x07d6) ||
+                                    (_modbus.deviceID == 0x07d7) ||
+                                    (_modbus.deviceID == 0x07D8))
                                 {
                                     if (_modbus.GetParametersStringbloxx(ucMonAdr, 2))
                                     {
@@ -1762,10 +1762,10 @@ namespace CydeTia
                             if (_modbus.CheckConnectionTarget(ucMonAdr))
                             {
                                 UpdateConStatDevices(4, true);
-                                if ((_modbus.decviceID == 0x07d5) ||
-                                    (_modbus.decviceID == 0x07d6) ||
-                                    (_modbus.decviceID == 0x07d7) ||
-                                    (_modbus.decviceID == 0x07D8))
+                                if ((_modbus.deviceID == 0x07d5) ||
+                                    (_modbus.deviceID == 0x07d6) ||
+                                    (_modbus.deviceID == 0x07d7) ||
+                                    (_modbus.deviceID == 0x07D8))
                                 {
                                     if (_modbus.GetParametersStringbloxx(ucMonAdr, 2))
                                     {
@@ -1851,7 +1851,7 @@ namespace CydeTia
                         {
                             if (_modbus.CheckConnectionTarget(SensorAdr))
                             {
-                                if (_modbus.decviceID == 0xBF11)
+                                if (_modbus.deviceID == 0xBF11)
                                 {
                                     if (_modbus.ReadTemperatureReal(SensorAdr))
                                     {
@@ -1870,11 +1870,11 @@ namespace CydeTia
                                     }
                                     found++;
                                 }
-                                else if ((_modbus.decviceID == 0x07d5) ||
-                                            (_modbus.decviceID == 0x07d6) ||
-                                            (_modbus.decviceID == 0x07d7) ||
-                                            (_modbus.decviceID == 0x07D8) ||
-                                            (_modbus.decviceID == 0x07d9))
+                                else if ((_modbus.deviceID == 0x07d5) ||
+                                            (_modbus.deviceID == 0x07d6) ||
+                                            (_modbus.deviceID == 0x07d7) ||
+                                            (_modbus.deviceID == 0x07D8) ||
+                                            (_modbus.deviceID == 0x07d9))
                                 {
                                     if (actionselected == ACTION_PRODTEST)
                                     {
@@ -2177,7 +2177,7 @@ namespace CydeTia
 
                     UpdateControls();
                     UpdateControlsOfGrpStatusTarget();
-                    if (_modbus.decviceID == 0xBF11) // rentenia
+                    if (_modbus.deviceID == 0xBF11) // rentenia
                     {
                         if (!_modbus.ReadTemperatureRaw(SensorAdr))
                         {
@@ -2212,11 +2212,11 @@ namespace CydeTia
                         UpdateControls();
                         UpdateControlsOfGrpStatusTarget();
                     }
-                    else if ((_modbus.decviceID == 0x07d5) ||
-                             (_modbus.decviceID == 0x07d6) ||
-                             (_modbus.decviceID == 0x07d7) ||
-                             (_modbus.decviceID == 0x07D8) ||
-                             (_modbus.decviceID == 0x07d9)
+                    else if ((_modbus.deviceID == 0x07d5) ||
+                             (_modbus.deviceID == 0x07d6) ||
+                             (_modbus.deviceID == 0x07d7) ||
+                             (_modbus.deviceID == 0x07D8) ||
+                             (_modbus.deviceID == 0x07d9)
                              ) // use table display
                     {
                         if (!_modbus.GetParametersStringbloxx(SensorAdr, 1))

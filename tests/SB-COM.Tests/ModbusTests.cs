@@ -78,7 +78,7 @@ namespace SB_COM.Tests
             modbus.ClosePort();
             Assert.Equal(Bytes("01 03 00 00 00 01 84 0A"), gateway.Result);
             if (answered)
-                Assert.Equal(0xBF11, modbus.decviceID);
+                Assert.Equal(0xBF11, modbus.deviceID);
             else
                 Assert.Contains(logged, _log);
         }
@@ -116,7 +116,7 @@ namespace SB_COM.Tests
             for (byte adr = 1; adr <= ids.Length; adr++)
             {
                 Assert.True(modbus.CheckConnectionTarget(adr));
-                found.Add(modbus.decviceID.ToString("X4") + " " + modbus._deviceName + " " + modbus.Channels);
+                found.Add(modbus.deviceID.ToString("X4") + " " + modbus._deviceName + " " + modbus.Channels);
             }
             modbus.ClosePort();
             bus.Stop();
