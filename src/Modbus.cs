@@ -13,7 +13,7 @@ namespace CydeTia
 
 		private const byte FC_WRITE_SINGLE_REGISTER = 0x06;
 
-		private const int DEVICEID_RENTENIA = 0xBF11;
+		public const int DEVICEID_RENTENIA = 0xBF11;
 
 		public int deviceID;
 

@@ -53,9 +53,9 @@ namespace CydeTia
 				{
 				}
 			}
-			catch (Exception e2)
+			catch (Exception e)
 			{
-				MessageBox.Show(e2.ToString(), "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(e.ToString(), "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return false;
 			}
 			Log("NT> TCPIP status: connected");
@@ -116,23 +116,20 @@ namespace CydeTia
 		{
 			try
 			{
-				int num = _stream.Read(_dataIp, 0, _dataIp.Length);
-				byte[] array = new byte[uiCnt];
-				string message = "Msg: ";
-				for (int i = 0; i < num; i++)
+				int received = _stream.Read(_dataIp, 0, _dataIp.Length);
+				byte[] data = new byte[uiCnt];
+				for (int i = 0; i < received; i++)
 				{
-					message += _dataIp[i].ToString("X2");
-					message += " ";
 					if (i < uiCnt)
 					{
-						array[i] = _dataIp[i];
+						data[i] = _dataIp[i];
 					}
 				}
-				if (num > uiCnt)
+				if (received > uiCnt)
 				{
-					Log("NT> Error: more bytes received than requested: " + num.ToString("d"));
+					Log("NT> Error: more bytes received than requested: " + received.ToString("d"));
 				}
-				return array;
+				return data;
 			}
 			catch (IOException)
 			{

@@ -202,7 +202,7 @@ namespace CydeTia
             if (Settings.uiScanMode == 1)
             {
                 CntArray = new int[Settings.uiLineCountTable];
-                txtTableArray = new Label[Settings.uiLineCountTable, 5];
+                txtTableArray = new Label[Settings.uiLineCountTable, (int)TableProp.TableColString];
                 int RowTable = txtTableArray.GetLength(0);
                 int ColTable = txtTableArray.GetLength(1);
                 for (int i = 0; i < RowTable; i++)
@@ -245,7 +245,7 @@ namespace CydeTia
             else if (Settings.uiScanMode == 2)
             {
                 CntArray = new int[Settings.uiLineCountTable];
-                txtTableArray = new Label[Settings.uiLineCountTable, 4];
+                txtTableArray = new Label[Settings.uiLineCountTable, (int)TableProp.TableColSmartS];
                 int RowTable = txtTableArray.GetLength(0);
                 int ColTable = txtTableArray.GetLength(1);
                 for (int i = 0; i < RowTable; i++)
@@ -547,7 +547,7 @@ namespace CydeTia
 
                     ulongByte = BitConverter.GetBytes(_modbus.digitalIn);
 
-                    if (_modbus.deviceID == 0xBF11)
+                    if (_modbus.deviceID == Modbus.DEVICEID_RENTENIA)
                     {
                         txtParam5.Text = "ADC Raw Val: " +
                             Settings.TemperatureRaw.ToString("X4") + "H";
@@ -626,8 +626,7 @@ namespace CydeTia
                     }
                     else
                     {
-                        byte[] digiArray = new byte[2];
-                        digiArray = BitConverter.GetBytes(_modbus.digitalIn);
+                        byte[] digiArray = BitConverter.GetBytes(_modbus.digitalIn);
 
                         if (digiArray[0] > 0)
                         {
@@ -1851,7 +1850,7 @@ namespace CydeTia
                         {
                             if (_modbus.CheckConnectionTarget(SensorAdr))
                             {
-                                if (_modbus.deviceID == 0xBF11)
+                                if (_modbus.deviceID == Modbus.DEVICEID_RENTENIA)
                                 {
                                     if (_modbus.ReadTemperatureReal(SensorAdr))
                                     {
@@ -2019,7 +2018,7 @@ namespace CydeTia
                 {
                     var upgradeProg = Application.StartupPath + "\\" + Settings.FileNameProg;
 
-                    WriteLog("MT> Path of firmware image: " + upgradeProg.ToString());
+                    WriteLog("MT> Path of firmware image: " + upgradeProg);
                     if (File.Exists(upgradeProg))
                     {
                         WriteLog("MT> Start of update process ...");
@@ -2049,7 +2048,7 @@ namespace CydeTia
                     }
                     else
                     {
-                        MessageBox.Show("File not found: " + upgradeProg.ToString(), "Error",
+                        MessageBox.Show("File not found: " + upgradeProg, "Error",
                             MessageBoxButtons.OK, MessageBoxIcon.Error);
                         e.Result = false;
                         return;
@@ -2177,7 +2176,7 @@ namespace CydeTia
 
                     UpdateControls();
                     UpdateControlsOfGrpStatusTarget();
-                    if (_modbus.deviceID == 0xBF11) // rentenia
+                    if (_modbus.deviceID == Modbus.DEVICEID_RENTENIA) // rentenia
                     {
                         if (!_modbus.ReadTemperatureRaw(SensorAdr))
                         {
