@@ -118,13 +118,7 @@ namespace CydeTia
 			{
 				int received = _stream.Read(_dataIp, 0, _dataIp.Length);
 				byte[] data = new byte[uiCnt];
-				for (int i = 0; i < received; i++)
-				{
-					if (i < uiCnt)
-					{
-						data[i] = _dataIp[i];
-					}
-				}
+				Array.Copy(_dataIp, data, Math.Min(received, uiCnt));
 				if (received > uiCnt)
 				{
 					Log("NT> Error: more bytes received than requested: " + received.ToString("d"));
