@@ -117,6 +117,22 @@ namespace CydeTia
 			try
 			{
 				int received = _stream.Read(_dataIp, 0, _dataIp.Length);
+				if (received == 0)
+				{
+					return null; // closed by the other side
+				}
+				// a reply may come in several segments: read on until it is whole or the timeout ends it short
+				for (int read = received; read > 0 && received < uiCnt; received += read)
+				{
+					try
+					{
+						read = _stream.Read(_dataIp, received, _dataIp.Length - received);
+					}
+					catch (IOException)
+					{
+						break;
+					}
+				}
 				byte[] data = new byte[uiCnt];
 				Array.Copy(_dataIp, data, Math.Min(received, uiCnt));
 				if (received > uiCnt)

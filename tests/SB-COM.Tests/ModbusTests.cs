@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using System.Threading.Tasks;
 using CydeTia;
 using DeviceStandIn;
@@ -32,9 +33,9 @@ namespace SB_COM.Tests
             return modbus;
         }
 
-        // a gateway that answers the first request with the given bytes (null: silence)
-        // and returns the request it got
-        private Task<byte[]> Gateway(byte[] reply, out int port)
+        // a gateway that answers the first request with the given bytes (null: silence),
+        // sending each part that "|" divides them into after a pause, and returns the request it got
+        private Task<byte[]> Gateway(string reply, out int port)
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -46,8 +47,12 @@ namespace SB_COM.Tests
                     byte[] request = new byte[8];
                     for (int count = 0; count < 8; )
                         count += client.GetStream().Read(request, count, 8 - count);
-                    if (reply != null)
-                        client.GetStream().Write(reply, 0, reply.Length);
+                    foreach (string part in (reply ?? "").Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
+                    {
+                        byte[] bytes = Bytes(part.Trim());
+                        client.GetStream().Write(bytes, 0, bytes.Length);
+                        Thread.Sleep(100); // the next part comes in a segment of its own
+                    }
                     client.GetStream().Read(new byte[1], 0, 1); // until the program closes
                     listener.Stop();
                     return request;
@@ -62,6 +67,7 @@ namespace SB_COM.Tests
 
         [Theory]
         [InlineData("01 03 02 BF 11 08 78", true, "")]
+        [InlineData("01 03 | 02 BF 11 08 78", true, "")]
         [InlineData("01 03 02 BF 11 08 79", false, "MB> CRC error in reply")]
         [InlineData("01 83 02 C0 F1", false, "MB> Exception 02 from address 1")]
         [InlineData("02 03 02 BF 11 4C 78", false, "MB> Reply from address 2 instead of 1")]
@@ -71,7 +77,7 @@ namespace SB_COM.Tests
         public void AReplyCountsOnlyWhenItIsWhole(string reply, bool answered, string logged)
         {
             int port;
-            Task<byte[]> gateway = Gateway(reply == null ? null : Bytes(reply), out port);
+            Task<byte[]> gateway = Gateway(reply, out port);
             Modbus modbus = Connect(port);
 
             Assert.Equal(answered, modbus.CheckConnectionTarget(1));
