@@ -2148,8 +2148,8 @@ namespace CydeTia
                     actionselected == ACTION_READTDATA)
                 {
                     WriteLog("\r\nMT> Start action: Read Data from Target ...");
-                    picVersionFW.Image = picFirmwareDate.Image = pictureSnr.Image =
-                        picParam5.Image = picParam6.Image = picParam7.Image = picParam8.Image = Properties.Resources.work;
+                    Invoke(new MethodInvoker(() => picVersionFW.Image = picFirmwareDate.Image = pictureSnr.Image =
+                        picParam5.Image = picParam6.Image = picParam7.Image = picParam8.Image = Properties.Resources.work));
 
                     UpdateControls();
                     Thread.Sleep(_timeoutB);
@@ -2161,7 +2161,7 @@ namespace CydeTia
                         return;
                     }
 
-                    picTargetAdr.Image = picVersionFW.Image = picFirmwareDate.Image = Properties.Resources.OK;
+                    Invoke(new MethodInvoker(() => picTargetAdr.Image = picVersionFW.Image = picFirmwareDate.Image = Properties.Resources.OK));
 
                     UpdateControls();
                     UpdateControlsOfGrpStatusTarget();
@@ -2172,7 +2172,7 @@ namespace CydeTia
                         return;
                     }
 
-                    pictureSnr.Image = Properties.Resources.OK;
+                    Invoke(new MethodInvoker(() => pictureSnr.Image = Properties.Resources.OK));
 
                     UpdateControls();
                     UpdateControlsOfGrpStatusTarget();
@@ -2184,7 +2184,7 @@ namespace CydeTia
                             e.Result = false;
                             return;
                         }
-                        picParam5.Image = Properties.Resources.OK;
+                        Invoke(new MethodInvoker(() => picParam5.Image = Properties.Resources.OK));
 
                         UpdateControls();
                         UpdateControlsOfGrpStatusTarget();
@@ -2195,7 +2195,7 @@ namespace CydeTia
                             e.Result = false;
                             return;
                         }
-                        picParam6.Image = Properties.Resources.OK;
+                        Invoke(new MethodInvoker(() => picParam6.Image = Properties.Resources.OK));
 
                         UpdateControls();
                         UpdateControlsOfGrpStatusTarget();
@@ -2206,7 +2206,7 @@ namespace CydeTia
                             e.Result = false;
                             return;
                         }
-                        picParam7.Image = picParam8.Image = Properties.Resources.OK;
+                        Invoke(new MethodInvoker(() => picParam7.Image = picParam8.Image = Properties.Resources.OK));
 
                         UpdateControls();
                         UpdateControlsOfGrpStatusTarget();
@@ -2224,7 +2224,7 @@ namespace CydeTia
                             e.Result = false;
                             return;
                         }
-                        picParam5.Image = picParam6.Image = picParam7.Image = picParam8.Image = Properties.Resources.OK;
+                        Invoke(new MethodInvoker(() => picParam5.Image = picParam6.Image = picParam7.Image = picParam8.Image = Properties.Resources.OK));
 
                         UpdateControls();
                         UpdateControlsOfGrpStatusTarget();

@@ -113,7 +113,15 @@ namespace SB_COM.Tests
             using (Bench bench = new Bench("one-device.txt"))
             {
                 bench.Set("nudAddressRenteNia", 4);
-                bench.Run("Set Bus Address");
+                Control.CheckForIllegalCrossThreadCalls = true; // the worker may change no control itself
+                try
+                {
+                    bench.Run("Set Bus Address");
+                }
+                finally
+                {
+                    Control.CheckForIllegalCrossThreadCalls = false;
+                }
                 Assert.Equal(4, bench.Bus.Devices.Single().Address);
                 Assert.Equal("Address: 4", bench.Text("txtAddress"));
                 Assert.Equal("Serial-Nr.: 4711  01001", bench.Text("txtSnr"));
