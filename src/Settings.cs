@@ -131,7 +131,7 @@ public static class Settings
             Settings.uiScanMode = System.Convert.ToInt16(ini.ReadValue("General", "ScanMode"));
             Settings.uiLineCountTable = System.Convert.ToInt16(ini.ReadValue("General", "LineCntTable"));
             Settings.AddressTCPIP = ini.ReadValue("General", "IPAddress");
-            Settings.uiPortTCPIP = System.Convert.ToInt16(ini.ReadValue("General", "PortNr"));
+            Settings.uiPortTCPIP = System.Convert.ToInt32(ini.ReadValue("General", "PortNr"));
             Settings.ProdTestEnable = System.Convert.ToInt16(ini.ReadValue("General", "ProdTst"));
 
 

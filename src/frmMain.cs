@@ -2620,7 +2620,7 @@ namespace CydeTia
             // 
             this.nudPortNr.Cursor = Cursors.Default;
             this.nudPortNr.Location = new Point(211, 207);
-            this.nudPortNr.Maximum = new decimal(new int[] { 20000, 0, 0, 0 });
+            this.nudPortNr.Maximum = new decimal(new int[] { 65535, 0, 0, 0 });
             this.nudPortNr.Minimum = new decimal(new int[] { 1500, 0, 0, 0 });
             this.nudPortNr.Name = "nudPortNr";
             this.nudPortNr.Size = new Size(82, 22);

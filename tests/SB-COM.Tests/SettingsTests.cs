@@ -34,15 +34,17 @@ namespace SB_COM.Tests
         }
 
         [Fact]
-        public void OrderAndSerialNumbersAbove32767AreLoadedAndShown()
+        public void OrderSerialAndPortNumbersAbove32767AreLoadedAndShown()
         {
             string path = Path.Combine(Application.StartupPath, "Settings.ini");
             string shipped = File.ReadAllText(path);
             try
             {
-                File.WriteAllText(path, shipped.Replace("FaNumber=0", "FaNumber=40000").Replace("SerialNumber=0", "SerialNumber=40001"));
+                File.WriteAllText(path, shipped.Replace("FaNumber=0", "FaNumber=40000").Replace("SerialNumber=0", "SerialNumber=40001")
+                    .Replace("PortNr=10005", "PortNr=40002"));
                 Assert.True(Settings.ParseIniFile());
                 Assert.Equal(40001, Settings.SerialNumber);
+                Assert.Equal(40002, Settings.uiPortTCPIP);
                 using (Bench bench = new Bench())
                 {
                     bench.Set("nudAddressRenteNia", 2);
