@@ -35,7 +35,7 @@ namespace SB_COM.Tests
             Get<NumericUpDown>("nudPortNr").Value = port;
         }
 
-        // a free port within nudPortNr's range, 1500-20000
+        // a free port from 1500 to 20000, within nudPortNr's range
         public static int StartOnFreePort(DeviceBus bus)
         {
             for (int port = new Random().Next(1500, 20000); ; port = port < 20000 ? port + 1 : 1500)
