@@ -1298,7 +1298,7 @@ namespace CydeTia
                     _Measure.txtCurrB23.InvokeRequired ||
                     _Measure.txtCurrB24.InvokeRequired)
                 {
-                    Invoke(new MethodInvoker(UpdateMeasureFormDevB));
+                    Invoke(new MethodInvoker(clearMeasureFormDevB));
                 }
                 else
                 {
