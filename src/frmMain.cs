@@ -2033,6 +2033,7 @@ namespace CydeTia
                         catch
                         {
                             WriteLog("MT> Error at firmware upgrade");
+                            upgradeAppl.Close();
                             e.Result = false;
                             return;
                         }
@@ -2041,6 +2042,7 @@ namespace CydeTia
                         if (upgradeAppl.ExitCode > 0)
                         {
                             WriteLog("MT> Error at firmware upgrade");
+                            upgradeAppl.Close();
                             e.Result = false;
                             return;
                         }
