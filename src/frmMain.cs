@@ -2254,7 +2254,7 @@ namespace CydeTia
 
             private void bgwDoWork_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
             {
-                bool result = Convert.ToBoolean(e.Result);
+                bool result = e.Error == null && Convert.ToBoolean(e.Result);
                 if (!result)
                 {
                     MessageBox.Show("Action has been terminated because an error has occurred!", "Error",
